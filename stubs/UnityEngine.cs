@@ -111,7 +111,7 @@ namespace UnityEngine
 
         public static bool GetKey(KeyCode key) => keys.Contains(key);
 
-        static int Held(KeyCode key) => keys.Contains(key) ? 1 : 0;
+        static int Held(KeyCode key) => GetKey(key) ? 1 : 0;
 
         public static float GetAxis(string axisName) => axisName switch
         {

@@ -100,8 +100,9 @@ public class Program
                 var d = a.transform.localPosition - b.transform.localPosition;
                 bool touch = a.activeSelf && b.activeSelf && d.x * d.x + d.y * d.y + d.z * d.z < 1;
                 if (touch ? !touching.Add((a, b)) : !touching.Remove((a, b))) continue;
-                a.SendMessage(touch ? "OnTriggerEnter" : "OnTriggerExit", b.GetComponent<Collider>());
-                b.SendMessage(touch ? "OnTriggerEnter" : "OnTriggerExit", a.GetComponent<Collider>());
+                string message = touch ? "OnTriggerEnter" : "OnTriggerExit";
+                a.SendMessage(message, b.GetComponent<Collider>());
+                b.SendMessage(message, a.GetComponent<Collider>());
             }
         }
     }
